@@ -35,7 +35,7 @@ public class CosmesticScript : MonoBehaviour {
 		loadXML ();
 		pageList [0].gameObject.SetActive (true);
 		pageList [1].gameObject.SetActive (false);
-		pageList [1].gameObject.SetActive (false);
+		pageList [2].gameObject.SetActive (false);
 		// Wallpaper 0 is always owned, whatever the save file says.
 		wallpaperStats [0] = 1;
 		priceList [0].text = "USE";
