@@ -78,7 +78,10 @@ public static class Host {
 			.FirstOrDefault (c => c != null);
 		if (component == null)
 			return "no active " + parts [0] + "\n";
-		component.GetType ().GetMethod (parts [1]).Invoke (component, argument == null ? null : new object[] { argument.Value });
+		System.Reflection.MethodInfo method = component.GetType ().GetMethod (parts [1]);
+		if (method == null)
+			return "no method " + target + "\n";
+		method.Invoke (component, argument == null ? null : new object[] { argument.Value });
 		frame ();
 		return "";
 	}
