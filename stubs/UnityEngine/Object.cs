@@ -13,7 +13,7 @@ namespace UnityEngine {
 		/// active and its components get Awake at once.
 		/// </summary>
 		public static T Instantiate<T> (T original) where T : Object {
-			GameObject source = original as GameObject ?? ((Component)(object)original).gameObject;
+			GameObject source = objectOf (original);
 			GameObject copy = new GameObject (source.name + "(Clone)");
 			copy.tag = source.tag;
 			copy.transform.position = source.transform.position;
@@ -32,12 +32,16 @@ namespace UnityEngine {
 
 		/// <summary>The object is gone from Find and from the frame loop by the end of the frame.</summary>
 		public static void Destroy (Object obj) {
-			GameObject target = obj as GameObject ?? ((Component)obj).gameObject;
-			target.destroyed = true;
+			objectOf (obj).destroyed = true;
 		}
 
 		public static void DontDestroyOnLoad (Object target) {
-			(target as GameObject ?? ((Component)target).gameObject).kept = true;
+			objectOf (target).kept = true;
+		}
+
+		/// <summary>The object itself, or the object a component stands on.</summary>
+		static GameObject objectOf (Object o) {
+			return o as GameObject ?? ((Component)o).gameObject;
 		}
 	}
 
