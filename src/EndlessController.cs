@@ -41,6 +41,8 @@ public class EndlessController : MonoBehaviour {
 		isWin = false;
 		PlayerInfo.isLose = false;
 		gameSetUp ();
+		// A pause pressed during the stage banner resumes to this scale.
+		currentTimerScale = Time.timeScale;
 		StartCoroutine (stageInfoFunction ());
 		timerSlider.maxValue = levelTimer;
 		timerSlider.minValue = 0;
@@ -74,7 +76,8 @@ public class EndlessController : MonoBehaviour {
 					}
 				}
 			}
-		} else {
+		} else if (bombSpawner.gameObject.activeSelf) {
+			// loseFunction stops the spawner, so the lose sequence runs once.
 			loseFunction ();
 		}
 	}
@@ -137,6 +140,8 @@ public class EndlessController : MonoBehaviour {
 		bombSpawner.maxBombs = EndlessStatic.maxBombs;
 		flagIsActive = false;
 		flagIsChecked = false;
+		// One wave a stage: the next one comes with the next stage's reload.
+		nextFlag = float.MaxValue;
 	}
 
 	public void winStageFunction(){

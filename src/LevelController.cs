@@ -46,6 +46,8 @@ public class LevelController : MonoBehaviour
     PlayerInfo.isLose = false;
     currentFlag = 0;
     gameSetUp();
+    // A pause pressed during the stage banner resumes to this scale.
+    currentTimerScale = Time.timeScale;
     timerSlider.maxValue = levelTimer;
     timerSlider.minValue = 0;
     timerSlider.value = 0;
@@ -88,8 +90,9 @@ public class LevelController : MonoBehaviour
 
         }
       }
-      else
+      else if (bombSpawner.gameObject.activeSelf)
       {
+        // loseFunction stops the spawner, so the lose sequence runs once.
         loseFunction();
       }
     }
@@ -176,13 +179,14 @@ public class LevelController : MonoBehaviour
     currentFlag++;
     try
     {
-      // Past the last flag, nextFlag keeps its old value. flagIsChecked is false again, so the
-      // huge-wave check can fire once more.
+      // Past the last flag this throws, and the catch moves nextFlag out of reach, so no warning
+      // or flag fires again.
       nextFlag = ClassicStatic.flag[currentFlag];
     }
     catch(System.ArgumentOutOfRangeException e)
     {
       Debug.Log(e.ToString());
+      nextFlag = int.MaxValue;
     }
    
   }

@@ -116,7 +116,8 @@ public class PlayerInfo : MonoBehaviour
   private IEnumerator disableDieIndicator()
   {
     yield return new WaitForSeconds(1);
-    dieIndicator.gameObject.SetActive(false);
+    if (health > 1)
+      dieIndicator.gameObject.SetActive(false);
   }
 
 

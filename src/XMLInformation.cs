@@ -17,10 +17,9 @@ public class XMLInformation{
 	public void copyXML(XMLInformation xml){
 		totalPoint = xml.totalPoint;
 		wallpaper = xml.wallpaper;
-		// Only the first four power-up levels are copied; the source arrays must be at least as
-		// long as the counts used here.
+		// The source arrays must be at least as long as the counts used here.
 		for (int i = 0; i < 24; i++) {
-			if (i < 4) {
+			if (i < 8) {
 				powerUp [i] = xml.powerUp [i];
 			}
 			if (i < 5) {

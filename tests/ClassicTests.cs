@@ -81,6 +81,16 @@ public class ClassicTests : Play {
 		Assert.True (shown ("timerSlider") && shown ("flag0"));
 	}
 
+	[Theory]
+	[InlineData ("click PlaySelectionFunction.classicButtonPressed", "click StageSceneButtons.loadClassicLevel 1", "click LevelController.pauseGame")]
+	[InlineData ("click PlaySelectionFunction.endlessButtonPressed", "", "click EndlessController.pauseGame")]
+	public void PausePressedDuringTheStageBannerLeavesTheStageRunning (string mode, string stage, string pause) {
+		Host.start ();
+		run ("click StartMenuFunction.playButtonPressed", mode, stage, "wait 3", pause, "wait 2");
+		Assert.Equal (1, Time.timeScale);
+		Assert.False (shown ("textPanel"));
+	}
+
 	[Fact]
 	public void PauseMenuRestartsTheStageOrExitsToPlaySelection () {
 		classic (1);

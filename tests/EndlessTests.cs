@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 /// <summary>The endless run and its ending.</summary>
@@ -10,8 +11,12 @@ public class EndlessTests : Play {
 		PlayerInfo.score = 30;
 		PlayerInfo.health = 4;
 		find<BombSpawn> ("BombSpawn").gameObject.SetActive (false);
-		run ("wait 36");
-		Assert.True (shown ("HugeWaveIsComing") || shown ("stageComplete") || EndlessStatic.currentStage == 2);
+		while (!shown ("stageComplete"))
+			run ("wait 0.1");
+		// The wave ends during the stage-complete wait and must not start again.
+		run ("wait 0.8");
+		Assert.Equal (1, Time.timeScale);
+		Assert.True (shown ("stageComplete"));
 		while (EndlessStatic.currentStage == 1)
 			run ("wait 0.1");
 		Assert.True (shown ("textPanel"));

@@ -167,7 +167,7 @@ public class MenuTests : Play {
 		copy.copyXML (source);
 		Assert.Equal (7, copy.totalPoint);
 		Assert.Equal (2, copy.wallpaper);
-		Assert.Equal (new[] { 5, 5, 5, 5, 0, 0, 0, 0 }, copy.powerUp);
+		Assert.Equal (source.powerUp, copy.powerUp);
 		Assert.Equal (source.levelStats, copy.levelStats);
 		Assert.Equal (source.highScores, copy.highScores);
 		Assert.Equal (source.highScoreWaves, copy.highScoreWaves);
