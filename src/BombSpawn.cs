@@ -83,8 +83,8 @@ public class BombSpawn : MonoBehaviour
   {
     // Scaling by 10000 and dividing back leaves the range unchanged; Random.Range over floats
     // gives the same bounds either way.
-    float spawnRateInt = spawnRate * 10000;
-    float returnValue = Random.Range(spawnRateInt / 3, spawnRateInt * 5 / 4);
+    float scaledSpawnRate = spawnRate * 10000;
+    float returnValue = Random.Range(scaledSpawnRate / 3, scaledSpawnRate * 5 / 4);
     returnValue /= 10000;
     return returnValue;
   }
@@ -169,7 +169,7 @@ public class BombSpawn : MonoBehaviour
     // -10.25).
     float currentX = 1.65f + 2.85f * x;
     float currentY = -7.4f - 2.85f * y;
-    BombServitor newBomb = (BombServitor)Instantiate(bombServitorPrefab);
+    BombServitor newBomb = Instantiate(bombServitorPrefab);
     newBomb.transform.position = new Vector3(currentX, currentY, 0);
 
     // Directions that would leave the board from an edge cell are removed. A corner cell keeps two
@@ -192,7 +192,7 @@ public class BombSpawn : MonoBehaviour
   {
     float currentX = 1.65f + 2.85f * x;
     float currentY = -7.4f - 2.85f * y;
-    AlienBomb newBomb = (AlienBomb)Instantiate(alienBombPrefab);
+    AlienBomb newBomb = Instantiate(alienBombPrefab);
     newBomb.transform.position = new Vector3(currentX, currentY, 0);
   }
 
@@ -200,7 +200,7 @@ public class BombSpawn : MonoBehaviour
   {
    float currentX = 1.65f + 2.85f * x;
    float currentY = -7.4f - 2.85f * y;
-   SmokeBomb newBomb = (SmokeBomb)Instantiate(smokeBombPrefab);
+   SmokeBomb newBomb = Instantiate(smokeBombPrefab);
    newBomb.transform.position = new Vector3(currentX, currentY, 0);
   }
 
@@ -208,7 +208,7 @@ public class BombSpawn : MonoBehaviour
   {
     float currentX = 1.65f + 2.85f * x;
     float currentY = -7.4f - 2.85f * y;
-    ShieldBomb newBomb = (ShieldBomb)Instantiate(shieldBombPrefab);
+    ShieldBomb newBomb = Instantiate(shieldBombPrefab);
     newBomb.transform.position = new Vector3(currentX, currentY, 0);
   }
 
@@ -216,15 +216,15 @@ public class BombSpawn : MonoBehaviour
   {
     float currentX = 1.65f + 2.85f * x;
     float currentY = -7.4f - 2.85f * y;
-    PoisonJar newBomb = (PoisonJar)Instantiate(poisonJarPrefab);
-    newBomb.transform.position = new Vector3(1.65f + 2.85f * x, -7.4f - 2.85f * y, 0);
+    PoisonJar newBomb = Instantiate(poisonJarPrefab);
+    newBomb.transform.position = new Vector3(currentX, currentY, 0);
   }
 
   private void spawnSpikeBomb(int x, int y)
   {
     float currentX = 1.65f + 2.85f * x;
     float currentY = -7.4f - 2.85f * y;
-    SpikeBomb newBomb = (SpikeBomb)Instantiate(spikeBombPrefab);
+    SpikeBomb newBomb = Instantiate(spikeBombPrefab);
     newBomb.transform.position = new Vector3(currentX, currentY, 0);
   }
 
@@ -232,7 +232,7 @@ public class BombSpawn : MonoBehaviour
   {
     float currentX = 1.65f + 2.85f * x;
     float currentY = -7.4f - 2.85f * y;
-    ReverseArrowBomb newBomb = (ReverseArrowBomb)Instantiate(reverseArrowBombPrefab);
+    ReverseArrowBomb newBomb = Instantiate(reverseArrowBombPrefab);
     // Arrow bombs are placed at z of -1, in front of the other bombs at z 0.
     newBomb.transform.position = new Vector3(currentX,currentY, -1);
 
@@ -272,8 +272,8 @@ public class BombSpawn : MonoBehaviour
   {
     float currentX = 1.65f + 2.85f * x;
     float currentY = -7.4f - 2.85f * y;
-    FowardArrowBomb newBomb = (FowardArrowBomb)Instantiate(fowardArrowBombPrefab);
-    newBomb.transform.position = new Vector3(1.65f + 2.85f * x, -7.4f - 2.85f * y, -1);
+    FowardArrowBomb newBomb = Instantiate(fowardArrowBombPrefab);
+    newBomb.transform.position = new Vector3(currentX, currentY, -1);
 
     List<int> possibleDirection = new List<int>{0, 1, 2, 3, 4, 5, 6, 7};
 
@@ -309,7 +309,7 @@ public class BombSpawn : MonoBehaviour
   {
     float currentX = 1.65f + 2.85f * x;
     float currentY = -7.4f - 2.85f * y;
-    BasicBomb newBomb = (BasicBomb)Instantiate(basicBombPrefab);
+    BasicBomb newBomb = Instantiate(basicBombPrefab);
     newBomb.transform.position = new Vector3(currentX, currentY, 0);
   }
 
