@@ -113,7 +113,7 @@ public class PowerController : MonoBehaviour {
 
 		for (int i = 0; i < 4; i++) {
 			powerSlider [i].maxValue = powerTimer [i];
-			powerText [i].text = powerPoint [i].ToString ();;
+			powerText [i].text = powerPoint [i].ToString ();
 			powerSlider [i].value = 0;
 			powerCooldown [i] = false;
 		}
@@ -131,7 +131,7 @@ public class PowerController : MonoBehaviour {
 				if (Application.loadedLevelName == "2.2.EndlessScene") {
 					timeUsed [0]++;
 					powerPoint[0]++;
-					powerText [0].text = powerPoint [0].ToString ();;
+					powerText [0].text = powerPoint [0].ToString ();
 				}
 			}
 		}
@@ -145,7 +145,7 @@ public class PowerController : MonoBehaviour {
 				if (Application.loadedLevelName == "2.2.EndlessScene") {
 					timeUsed [1]++;
 					powerPoint [1]++;
-					powerText [1].text = powerPoint [1].ToString ();;
+					powerText [1].text = powerPoint [1].ToString ();
 				}
 				powerCooldown [1] = true;
 				foreach(Button b in powerButton){
@@ -311,7 +311,7 @@ public class PowerController : MonoBehaviour {
 		if (Application.loadedLevelName == "2.2.EndlessScene") {
 			timeUsed [2]++;
 			powerPoint[2]++;
-			powerText [2].text = powerPoint [2].ToString ();;
+			powerText [2].text = powerPoint [2].ToString ();
 		}
 	}
 
