@@ -129,16 +129,14 @@ public class CosmesticScript : MonoBehaviour {
 		// Points are saved alongside ownership so a purchase persists both.
 		XmlSerializer serializer1 = new XmlSerializer (typeof(int));
 		using(var stream1 = new FileStream (Application.persistentDataPath + "/GameInformation.xml", FileMode.Create)){
-			int temp1 = GlobalStatic.totalPoint;
-			serializer1.Serialize (stream1, temp1);
+			serializer1.Serialize (stream1, GlobalStatic.totalPoint);
 		}
 	}
 	public void saveCurrentPaper(){
 		XmlSerializer serializer = new XmlSerializer (typeof(int));
 		// Overwritten on each apply; stores the wallpaper index without the +1 sprite offset.
 		using(var stream = new FileStream (Application.persistentDataPath + "/currentPaper.xml", FileMode.Create)){
-			int temp = currentWallpaper;
-			serializer.Serialize (stream, temp);
+			serializer.Serialize (stream, currentWallpaper);
 		}
 	}
 	void Update(){

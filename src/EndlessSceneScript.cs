@@ -130,8 +130,7 @@ public class EndlessSceneScript : MonoBehaviour {
         XmlSerializer serializer = new XmlSerializer(typeof(int[]));
         // FileMode.Create overwrites the file, which holds the array { stage, points }.
         using (FileStream stream = new FileStream(Application.persistentDataPath + "/highScore.xml", FileMode.Create)) {
-            int[] jj = { stage, points };
-            serializer.Serialize(stream, jj);
+            serializer.Serialize(stream, new int[] { stage, points });
         }
         // Memory is updated only after the file write, so a failed write leaves the shown best
         // unchanged.

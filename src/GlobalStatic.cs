@@ -42,8 +42,7 @@ public static class GlobalStatic {
 		// FileMode.Create truncates an existing file, so each save replaces the previous one
 		// instead of appending to it.
 		using (var stream = new FileStream (Application.persistentDataPath + "/GameInformation.xml", FileMode.Create)) {
-			int temp = totalPoint;
-			serializer.Serialize (stream, (temp));
+			serializer.Serialize (stream, totalPoint);
 		}
 	}
 
@@ -59,8 +58,7 @@ public static class GlobalStatic {
 		if ((System.IO.File.Exists (Application.persistentDataPath + "/GameInformation.xml")) == true) {
 			var serializer = new XmlSerializer (typeof(int));
 			using (var stream = new FileStream (Application.persistentDataPath + "/GameInformation.xml", FileMode.Open)) {
-				int temp = (int)serializer.Deserialize (stream);
-				totalPoint = temp;
+				totalPoint = (int)serializer.Deserialize (stream);
 			}
 		} else {
 			totalPoint = 0;
@@ -89,8 +87,7 @@ public static class GlobalStatic {
 		if ((File.Exists (Application.persistentDataPath + "/currentPaper.xml")) == true) {
 			var serializer = new XmlSerializer (typeof(int));
 			using (var stream = new FileStream (Application.persistentDataPath + "/currentPaper.xml", FileMode.Open)) {
-				int temp = (int)serializer.Deserialize (stream);
-				wallpaper = temp;
+				wallpaper = (int)serializer.Deserialize (stream);
 			}
 		} else {
 			wallpaper = 0;
@@ -116,8 +113,7 @@ public static class GlobalStatic {
 		if ((File.Exists (Application.persistentDataPath + "/ads.xml")) == true) {
 			var serializer = new XmlSerializer (typeof(bool));
 			using (var stream = new FileStream (Application.persistentDataPath + "/ads.xml", FileMode.Open)) {
-				bool temp = (bool)serializer.Deserialize (stream);
-				removeAds = temp;
+				removeAds = (bool)serializer.Deserialize (stream);
 			}
 		} else {
 			removeAds = false;

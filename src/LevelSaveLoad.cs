@@ -27,8 +27,7 @@ public class LevelSaveLoad : MonoBehaviour {
 		if (File.Exists (Application.persistentDataPath + "/LevelInformation.xml")) {
 						XmlSerializer serializer = new XmlSerializer (typeof(int[]));
 						using(var stream = new FileStream (Application.persistentDataPath + "/LevelInformation.xml", FileMode.Open)){
-							int[] container=new int[19];
-							container=(int[])serializer.Deserialize (stream);
+							int[] container=(int[])serializer.Deserialize (stream);
 							for(int i=0;i<19;i++){
 								levelInfo[i]=container[i];
 								// maxLevel becomes the last slot that is unplayed right after a
