@@ -259,18 +259,18 @@ public class StageSceneButtons : MonoBehaviour {
 		ClassicStatic.flagMaxBombs.Clear();
 	}
 	/// <summary>
-	/// Adds one entry to each of the eight parallel lists; the first six arguments after flag
-	/// describe the phase and the values after it, the last is the cap during the phase.
+	/// Adds one entry to each of the eight parallel lists: the flag's start and duration, the spawn
+	/// rate and time scale after it and during it, then the bomb cap after it and during it.
 	/// </summary>
-	void setFlag(int flag,float duration,float spawnRate, float timeScale,float spawn,float time,int maxBombs,int flagMaxbombs){
+	void setFlag(int flag,float duration,float afterSpawnRate, float afterTimeScale,float flagSpawn,float flagTimeScale,int afterMaxBombs,int flagMaxBombs){
 		ClassicStatic.flag.Add (flag);
 		ClassicStatic.flagDuration.Add (duration);
-		ClassicStatic.afterSpawnRate.Add (spawnRate);
-		ClassicStatic.afterTimeScale.Add (timeScale);
-		ClassicStatic.flagSpawn.Add (spawn);
-		ClassicStatic.flagTimeScale.Add (time);
-		ClassicStatic.afterMaxBombs.Add (maxBombs);
-		ClassicStatic.flagMaxBombs.Add (flagMaxbombs);
+		ClassicStatic.afterSpawnRate.Add (afterSpawnRate);
+		ClassicStatic.afterTimeScale.Add (afterTimeScale);
+		ClassicStatic.flagSpawn.Add (flagSpawn);
+		ClassicStatic.flagTimeScale.Add (flagTimeScale);
+		ClassicStatic.afterMaxBombs.Add (afterMaxBombs);
+		ClassicStatic.flagMaxBombs.Add (flagMaxBombs);
 	}
 
 	/// <summary>
