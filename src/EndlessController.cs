@@ -111,11 +111,11 @@ public class EndlessController : MonoBehaviour {
 
 	void setUpFlagUI(){
 		flagSprite.gameObject.SetActive (true);
-		float div = EndlessStatic.flagTimer;
-		float full = EndlessStatic.stageTimer;
+		float flagTimer = EndlessStatic.flagTimer;
+		float stageTimer = EndlessStatic.stageTimer;
 		// Moves the flag marker to the wave's share of the bar, minus a fixed offset; 20 of 40
 		// seconds gives 0.5 - 0.06 = 0.44.
-		float pos = div / full - 15.0f / 250.0f;
+		float pos = flagTimer / stageTimer - 15.0f / 250.0f;
 		flagSprite.GetComponent<RectTransform> ().anchorMin += new Vector2 (pos, 0);
 		flagSprite.GetComponent<RectTransform> ().anchorMax += new Vector2 (pos, 0);
 	}

@@ -84,8 +84,8 @@ public class EndlessSceneScript : MonoBehaviour {
         while (true) {
             if (currentScore < EndgameStatic.score) {
                 currentScore += EndgameStatic.score * Time.deltaTime;
-                int scoreString = (int)currentScore;
-                pointEarned.text = scoreString.ToString();
+                int wholeScore = (int)currentScore;
+                pointEarned.text = wholeScore.ToString();
             }
             else {
                 if (currentScore >= EndgameStatic.score) {
@@ -111,8 +111,8 @@ public class EndlessSceneScript : MonoBehaviour {
         while (true) {
             if (_maxScore < totalScore) {
                 _maxScore += totalScore * Time.deltaTime;
-                int scoreString = (int)_maxScore;
-                totalPoints.text = scoreString.ToString();
+                int wholeScore = (int)_maxScore;
+                totalPoints.text = wholeScore.ToString();
             }
             else {
                 if (_maxScore >= totalScore) {

@@ -145,8 +145,8 @@ public class WinGameScript : MonoBehaviour {
                 // Counts up at score per second, about one second in all; a score of 0 ends at
                 // once.
                 currentScore += EndgameStatic.score * Time.deltaTime;
-                int scoreString = (int)currentScore;
-                pointEarned.text = scoreString.ToString();
+                int wholeScore = (int)currentScore;
+                pointEarned.text = wholeScore.ToString();
             }
             else {
                 // Snaps to the exact score so the overshoot from the last frame is not shown.
@@ -171,8 +171,8 @@ public class WinGameScript : MonoBehaviour {
         while (true) {
             if (_maxScore < totalScore) {
                 _maxScore += totalScore * Time.deltaTime;
-                int scoreString = (int)_maxScore;
-                totalPoints.text = scoreString.ToString();
+                int wholeScore = (int)_maxScore;
+                totalPoints.text = wholeScore.ToString();
             }
             else {
                 if (_maxScore >= totalScore) {
